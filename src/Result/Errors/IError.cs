@@ -1,0 +1,6 @@
+namespace Velreza.Result.Errors;
+
+/// <summary>
+/// An error that a failed result holds.
+/// </summary>
+public interface IError;

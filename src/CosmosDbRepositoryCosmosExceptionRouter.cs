@@ -25,9 +25,7 @@ internal static class CosmosDbRepositoryCosmosExceptionRouter
             return Result.Result.Error<TEntity>(error);
         }
 
-        var errorEx = new ExceptionError(ex);
-
-        return Result.Result.Error<TEntity>(errorEx);
+        return Result.Result.Error<TEntity>(new ExceptionError(ex));
     }
 
     internal static Result.Result MapAfterAdd<TEntity, TId>(CosmosException ex, TEntity entity)
@@ -41,9 +39,7 @@ internal static class CosmosDbRepositoryCosmosExceptionRouter
             return Result.Result.Error(error);
         }
 
-        var errorEx = new ExceptionError(ex);
-
-        return Result.Result.Error(errorEx);
+        return Result.Result.Error(new ExceptionError(ex));
     }
 
     internal static Result.Result MapAfterReplace<TEntity, TId>(CosmosException ex, TEntity entity)
@@ -65,9 +61,7 @@ internal static class CosmosDbRepositoryCosmosExceptionRouter
             return Result.Result.Error(conflict);
         }
 
-        var errorEx = new ExceptionError(ex);
-
-        return Result.Result.Error(errorEx);
+        return Result.Result.Error(new ExceptionError(ex));
     }
 
     /// <summary>
@@ -83,8 +77,6 @@ internal static class CosmosDbRepositoryCosmosExceptionRouter
             return Result.Result.Error(error);
         }
 
-        var errorEx = new ExceptionError(ex);
-
-        return Result.Result.Error(errorEx);
+        return Result.Result.Error(new ExceptionError(ex));
     }
 }
